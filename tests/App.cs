@@ -62,8 +62,8 @@ static class App
     }
 
     /// <summary>
-    /// The guided calibration of a premium user whose sensor leans: flat, turned, on an edge and
-    /// on the opposite edge.
+    /// The guided calibration of a premium user on a sloping table with a sensor that leans by
+    /// (0.01, 0.01) g: flat, turned by 180°, on an edge and on the opposite edge.
     /// </summary>
     public static void Calibrate(Vector3 edge, Vector3 opposite)
     {
@@ -71,6 +71,7 @@ static class App
         Open("calibrationBut");
         Tilt(0.02f, 0.03f, -0.9995f);
         Measure();
+        Tilt(0, -0.01f, -0.9999f);
         Measure();
         Tilt(edge.x, edge.y, edge.z);
         Measure();

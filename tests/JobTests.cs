@@ -15,11 +15,11 @@ public class JobTests
         App.Start();
         App.Tilt(0, 0, -1, 0.2f);
         Assert.Equal(4, PhoneOrientation.curOrientation);
-        App.Tilt(0.2f, 0, -0.98f);
+        App.Tilt(-0.2f, 0, -0.98f);
         Assert.Equal("0.0°", App.Get<TextMesh>("level1/degrees").text);
-        Assert.Equal("-11.5°", App.Get<TextMesh>("level2/degrees").text);
+        Assert.Equal("11.5°", App.Get<TextMesh>("level2/degrees").text);
         Assert.Equal("11.5°", App.Get<TextMesh>("level3/degrees").text);
-        Assert.Equal(90, Scene.Find("arrow").transform.eulerAngles.z, 1);
+        Assert.Equal(270, Scene.Find("arrow").transform.eulerAngles.z, 1);
     }
 
     [Fact]
@@ -59,9 +59,10 @@ public class JobTests
         App.Open("calibrationBut");
         Assert.Equal(0, App.Get<Image>("fade0").color.a);
         Assert.Equal(0, App.Get<Text>("arrowText").color.a);
-        App.Get<ColorImageAnimation>("fade0").c = new Color(1, 0, 0, 1);
+        App.Get<ColorImageAnimation>("fade0").c = App.Get<ColorUIAnimation>("arrowText").c = new Color(0, 1, 0, 1);
         Scene.Frame();
-        Assert.Equal(1, App.Get<Image>("fade0").color.r);
+        Assert.Equal(0, App.Get<Image>("fade0").color.r);
+        Assert.Equal(0, App.Get<Text>("arrowText").color.r);
     }
 
     [Fact]
@@ -78,10 +79,10 @@ public class JobTests
         Scene.Wait(1.1f);
         Assert.False(App.Shown("settings"));
         Scene.Back();
-        Assert.Single(App.Get<Animation>("Alert").played);
         Assert.False(Engine.quit);
         Scene.Click("exitButton");
         Assert.True(Engine.quit);
+        Assert.Single(App.Get<Animation>("Alert").played);
     }
 
     [Fact]
@@ -127,12 +128,12 @@ public class JobTests
         App.Start();
         App.Calibrate(new Vector3(0.02f, -0.999f, 0.03f), new Vector3(0.02f, 0.999f, 0.03f));
         Assert.StartsWith("CONGRATULATIONS", App.Get<Text>("instructionText").text);
-        Assert.Equal("1.7°", App.Get<Text>("axisText0").text);
-        Assert.Equal("1.1°", App.Get<Text>("axisText1").text);
+        Assert.Equal("0.6°", App.Get<Text>("axisText0").text);
+        Assert.Equal("0.6°", App.Get<Text>("axisText1").text);
         Assert.Equal("1.1°", App.Get<Text>("axisText2").text);
         Assert.Equal(2, CalibrationTutorial.Instance.getSavedSide());
-        Assert.Equal(1.72f, PlayerPrefs.GetFloat("anglePrefsx"), 2);
-        App.Tilt(0.02f, 0.03f, -0.9995f);
+        Assert.Equal(0.573f, PlayerPrefs.GetFloat("anglePrefsx"), 3);
+        App.Tilt(0.01f, 0.01f, -0.9999f);
         Assert.Equal(0, App.Get<Level>("level1").getVar(true), 1);
         Assert.Equal(0, App.Get<Level>("level2").getVar(true), 1);
     }
@@ -230,6 +231,7 @@ public class JobTests
         Scene.Click("yesBut");
         Assert.Equal(0, container.childCount);
         Assert.Equal(0, SaveManager.Instance.lastSave);
+        Assert.Equal(1000, SaveStruct.loadStruct(22).var1);
     }
 
     [Fact]

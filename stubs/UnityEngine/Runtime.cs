@@ -78,24 +78,10 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>
-        /// Errors and exceptions logged so far, for a host to check.
-        /// </summary>
-        public static int errors;
-
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-
-        public static void LogError(object message)
-        {
-            errors++;
-            Console.WriteLine("Error: " + message);
-        }
-
-        public static void LogException(Exception exception)
-        {
-            LogError(exception);
-        }
+        public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+        public static void LogException(Exception exception) { LogError(exception); }
     }
 
     /// <summary>
