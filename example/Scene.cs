@@ -397,8 +397,13 @@ public static class Scene
     public static void Hold(string path, float seconds)
     {
         Selectable control = Control<Selectable>(path);
-        if (control == null || !holds.ContainsKey(control.gameObject))
+        if (control == null)
             return;
+        if (!holds.ContainsKey(control.gameObject))
+        {
+            Console.WriteLine(path + " does nothing while held");
+            return;
+        }
         Safely(holds[control.gameObject][0]);
         Wait(seconds);
         Safely(holds[control.gameObject][1]);

@@ -121,6 +121,14 @@ namespace UnityEngine
         {
             bool was = activeInHierarchy;
             active = value;
+            Changed(was);
+        }
+
+        /// <summary>
+        /// Wakes or stops the behaviours below where activeInHierarchy changed from was.
+        /// </summary>
+        internal void Changed(bool was)
+        {
             if (!was && activeInHierarchy)
                 Engine.Wake(this);
             else if (was && !activeInHierarchy)
@@ -195,10 +203,7 @@ namespace UnityEngine
                 p.gameObject.children.Add(gameObject);
             if (worldPositionStays)
                 position = world;
-            if (!was && gameObject.activeInHierarchy)
-                Engine.Wake(gameObject);
-            else if (was && !gameObject.activeInHierarchy)
-                Engine.Sleep(gameObject);
+            gameObject.Changed(was);
         }
 
         public Vector3 localPosition { get { return local; } set { local = value; } }
