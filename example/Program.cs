@@ -16,6 +16,9 @@ while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
             case "":
                 break;
+            case "click" or "hold" or "type" or "slide" or "scroll" or "back" when Engine.paused:
+                Console.WriteLine("the app is paused: nothing happens");
+                break;
             case "tilt":
                 string[] g = word[2].Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 Engine.acceleration = new Vector3(Number(word[1]), Number(g[0]), Number(g[1]));
@@ -40,6 +43,12 @@ while (!Engine.quit && (line = Console.ReadLine()) != null)
                 break;
             case "back":
                 Scene.Back();
+                break;
+            case "pause":
+                Engine.Pause(true);
+                break;
+            case "resume":
+                Engine.Pause(false);
                 break;
             case "show":
                 Scene.Show();

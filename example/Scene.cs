@@ -277,7 +277,9 @@ public static class Scene
     {
         level.degrees = Degrees(level.gameObject);
         BubbleSquare bubble = Add<BubbleSquare>("bubbleSquare", level.gameObject);
-        bubble.gameObject.AddComponent<Rigidbody2D>();
+        // The bubble has no damping of its own: its body's drag, about critical for the spring
+        // along the tube, brings it to rest.
+        bubble.gameObject.AddComponent<Rigidbody2D>().drag = 3.5f;
         bubble.fMax = 1;
         bubble.antiForce = axis == 0 ? new Vector2(-3, -30) : new Vector2(-30, -3);
         bubble.constAntiForce = axis == 0 ? new Vector2(-3, -30) : new Vector2(-30, -3);

@@ -38,6 +38,15 @@ static class App
     }
 
     /// <summary>
+    /// The video that gives a day of premium was watched at this local time.
+    /// </summary>
+    public static void Watched(DateTime at)
+    {
+        foreach ((string key, int value) in new (string, int)[] { ("y", at.Year), ("m", at.Month), ("d", at.Day), ("h", at.Hour), ("min", at.Minute), ("s", at.Second) })
+            PlayerPrefs.SetInt("video_key" + key, value);
+    }
+
+    /// <summary>
     /// A tap that opens or closes a panel, and the fade behind it.
     /// </summary>
     public static void Open(string button)

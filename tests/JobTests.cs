@@ -30,6 +30,9 @@ public class JobTests
         Transform square = Scene.Find("level2/bubbleSquare").transform;
         App.Tilt(0.5f, 0, -0.87f, 2);
         Assert.True(round.localPosition.x < -0.1f && square.localPosition.x < -0.1f);
+        float settled = square.localPosition.x;
+        Scene.Wait(0.5f);
+        Assert.Equal(settled, square.localPosition.x, 0.01f);
         Assert.True(round.localScale.x > 1.05f);
         Material tube = square.GetComponent<SpriteRenderer>().material;
         Assert.Equal(-1.5f, tube.GetFloat("_lB"));
@@ -287,6 +290,10 @@ public class JobTests
         Assert.Equal("Made", made.gameObject.name);
         Assert.Same(made, Made.Instance);
         Assert.Same(Plain.Instance, Plain.Instance);
+        UnityEngine.Object.DestroyImmediate(found.gameObject);
+        Assert.Null(Found.Instance);
+        Engine.End();
+        Assert.Null(Made.Instance);
     }
 
     [Fact]

@@ -42,13 +42,27 @@ public class RuleTests
         Assert.False(CamerasControler.Instance.isPro());
         foreach ((double hours, bool pro) in new (double, bool)[] { (-23.9, true), (0.9, true), (1.1, false), (-24.1, false) })
         {
-            DateTime watched = DateTime.Now.AddHours(hours);
-            foreach ((string key, int value) in new (string, int)[] { ("y", watched.Year), ("m", watched.Month), ("d", watched.Day), ("h", watched.Hour), ("min", watched.Minute), ("s", watched.Second) })
-                PlayerPrefs.SetInt("video_key" + key, value);
+            App.Watched(DateTime.Now.AddHours(hours));
             Assert.Equal(pro, CamerasControler.Instance.isPro());
         }
         App.Buy();
         Assert.True(CamerasControler.Instance.isPro());
+    }
+
+    [Fact]
+    public void ResumingEndsADayThatRanOutWhileAwayAndRetriesAFailedAdLoad()
+    {
+        App.Start(() => App.Watched(DateTime.Now));
+        Scene.Wait(2.5f);
+        Assert.False(App.Shown("chooseBut"));
+        Engine.Pause(true);
+        App.Watched(DateTime.Now.AddHours(-25));
+        Engine.Pause(false);
+        Scene.Wait(0.2f);
+        Assert.True(App.Shown("chooseBut"));
+        Assert.False(App.Shown("calibrationBut"));
+        Scene.Click("today");
+        Assert.Single(App.Get<Animation>("loadingAlert").played);
     }
 
     [Fact]

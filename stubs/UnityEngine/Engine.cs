@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's player loop, written here (it is not Unity). The host builds a
 // scene, then runs it one frame at a time: Awake and OnEnable, Start, FixedUpdate and the
 // Rigidbody2D step, Update, coroutines, OnGUI, end-of-frame coroutines. Building calls nothing.
+// The host also pauses and resumes the app (OnApplicationPause; no frames run while paused) and
+// ends it (OnApplicationQuit); DestroyImmediate sends OnDestroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,6 +38,7 @@ namespace UnityEngine
         /// </summary>
         public static string guiTap;
         public static bool quit;
+        public static bool paused;
 
         /// <summary>
         /// Empties the scene and reads the prefs from the file the host names (null: memory only).
@@ -47,6 +50,7 @@ namespace UnityEngine
             running = false;
             frameCount = 0;
             quit = false;
+            paused = false;
             guiTap = null;
             keysDown.Clear();
             acceleration = new Vector3(0, 0, -1);
@@ -58,10 +62,22 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The loop ends: the prefs are written to their file.
+        /// The phone leaves the app (true) or comes back to it (false).
+        /// </summary>
+        public static void Pause(bool pause)
+        {
+            paused = pause;
+            foreach (MonoBehaviour b in Live())
+                Send(b, "OnApplicationPause", pause);
+        }
+
+        /// <summary>
+        /// The app quits: OnApplicationQuit, then the prefs are written to their file.
         /// </summary>
         public static void End()
         {
+            foreach (MonoBehaviour b in Live())
+                Send(b, "OnApplicationQuit");
             if (prefsFile != null)
                 PlayerPrefs.Save(prefsFile);
         }
@@ -84,6 +100,8 @@ namespace UnityEngine
 
         public static void Frame(float dt)
         {
+            if (paused)
+                return;
             running = true;
             frameCount++;
             Time.deltaTime = dt;
@@ -126,20 +144,20 @@ namespace UnityEngine
                     Send(b, message);
         }
 
-        static void Send(MonoBehaviour b, string message)
+        static void Send(MonoBehaviour b, string message, params object[] args)
         {
             MethodInfo m;
             if (!messages.TryGetValue((b.GetType(), message), out m))
             {
                 for (Type t = b.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
-                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.GetTypeArray(args), null);
                 messages[(b.GetType(), message)] = m;
             }
             if (m == null)
                 return;
             try
             {
-                m.Invoke(b, null);
+                m.Invoke(b, args);
             }
             catch (TargetInvocationException e)
             {
@@ -182,13 +200,20 @@ namespace UnityEngine
                         ((MonoBehaviour)c).routines.Clear();
         }
 
+        /// <summary>
+        /// go leaves the scene: OnDestroy for its behaviours that were awake.
+        /// </summary>
         internal static void Remove(GameObject go)
         {
             foreach (GameObject g in Tree(go))
             {
                 objects.Remove(g);
                 foreach (Component c in g.components)
+                {
                     components.Remove(c);
+                    if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
+                        Send((MonoBehaviour)c, "OnDestroy");
+                }
             }
         }
 

@@ -201,12 +201,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Mass 1, no gravity: each fixed step the forces added change the velocity, and the velocity
-    /// moves the object.
+    /// Mass 1, no gravity: each fixed step the forces added change the velocity, the drag slows it,
+    /// and the velocity moves the object.
     /// </summary>
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
+        public float drag;
         Vector2 force;
 
         public void AddForce(Vector2 f)
@@ -218,6 +219,7 @@ namespace UnityEngine
         {
             velocity += force * dt;
             force = Vector2.zero;
+            velocity *= 1 / (1 + drag * dt);
             transform.position += (Vector3)(velocity * dt);
         }
     }
