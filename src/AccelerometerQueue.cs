@@ -41,6 +41,9 @@ public class AccelerometerQueue : MonoBehaviour
                     events.Enqueue(evt);
             }
         }
+        // With no event queued yet, the last readings stay.
+        if (events.Count == 0)
+            return;
         // Calculate the average acceleration.
         Vector3 accAver = Vector3.zero;
         // Add up all recorded values.

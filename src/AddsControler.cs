@@ -72,9 +72,9 @@ public class AddsControler : MonoBehaviour
         {
             GoogleMobileAd.LoadInterstitialAd();
             Debug.Log("LOADING ADD");
+            // isLoading stays true until onLoad or onFailedLoad clears it.
+            isLoading = true;
         }
-        // isLoading stays true until onLoad or onFailedLoad clears it.
-        isLoading = true;
     }
 
     public void onLoad()

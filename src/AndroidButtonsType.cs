@@ -38,6 +38,8 @@ public class AndroidButtonsType : MonoBehaviour
         AndroidJavaClass pluginClass = new AndroidJavaClass("com.briravel.test.UnityGetButtonsType");
         AndroidJavaObject Instance = pluginClass.CallStatic<AndroidJavaObject>("instance");
         string sb = Instance.Call<string>("GetButtonsType");
+        Instance.Dispose();
+        pluginClass.Dispose();
         if (sb == "soft")
             return true;
         else

@@ -100,12 +100,13 @@ public class Clipboard : MonoBehaviour {
 	}
 	/// <summary>
 	/// DestroyImmediate runs backwards so the child indices still to be visited do not shift, and
-	/// the list is empty in the same frame.
+	/// the list is empty in the same frame. The container goes back to the top, where Init starts.
 	/// </summary>
 	public void delete(){
 		for(int i = container.childCount - 1; i >= 0; --i){
 			DestroyImmediate(container.GetChild(i).gameObject);
 		}
 		Count = 0;
+		container.localPosition = new Vector3(container.localPosition.x,0,container.localPosition.z);
 	}
 }

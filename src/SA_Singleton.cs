@@ -17,8 +17,8 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 	public static T Instance {
 		get {
 			
-			// Once any instance is destroyed or the app quits, this returns null instead of
-			// creating a new object during teardown.
+			// Once the app quits, this returns null instead of creating a new object during
+			// teardown.
 			if (applicationIsQuitting) {
 				return default(T);
 			}
@@ -66,11 +66,10 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 
 
 	/// <summary>
-	/// This sets the static quitting flag, and nothing shown clears it.
+	/// The destroyed instance is forgotten; the next Instance finds or creates another.
 	/// </summary>
 	protected virtual void OnDestroy() {
 		_instance = default(T);
-		applicationIsQuitting = true;
 	}
 
 

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,6 +21,13 @@ public class JobTests
         Assert.Equal("11.5°", App.Get<TextMesh>("level2/degrees").text);
         Assert.Equal("11.5°", App.Get<TextMesh>("level3/degrees").text);
         Assert.Equal(270, Scene.Find("arrow").transform.eulerAngles.z, 1);
+        // A queue's first frame with no event from the sensor keeps the last readings.
+        Vector3 read = AccelerometerQueue.curAccVec;
+        AccelerometerQueue queue = new GameObject("queue").AddComponent<AccelerometerQueue>();
+        Input.accelerationEvents = new AccelerationEvent[0];
+        foreach (string message in new string[] { "Start", "Update" })
+            typeof(AccelerometerQueue).GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(queue, null);
+        Assert.Equal(read, AccelerometerQueue.curAccVec);
     }
 
     [Fact]
@@ -207,6 +215,10 @@ public class JobTests
         Transform top = Scene.Find("container").transform.GetChild(0);
         Assert.Equal("shelf", top.GetComponent<PiecePaper>().text.text);
         Assert.Equal(0, top.position.y - Scene.Find("container").transform.parent.position.y);
+        Clipboard.Instance.delete();
+        Clipboard.Instance.Init();
+        top = Scene.Find("container").transform.GetChild(0);
+        Assert.Equal(0, top.position.y - Scene.Find("container").transform.parent.position.y);
     }
 
     [Fact]
@@ -291,7 +303,7 @@ public class JobTests
         Assert.Same(made, Made.Instance);
         Assert.Same(Plain.Instance, Plain.Instance);
         UnityEngine.Object.DestroyImmediate(found.gameObject);
-        Assert.Null(Found.Instance);
+        Assert.Equal("Found", Found.Instance.gameObject.name);
         Engine.End();
         Assert.Null(Made.Instance);
     }

@@ -50,10 +50,13 @@ public class RuleTests
     }
 
     [Fact]
-    public void ResumingEndsADayThatRanOutWhileAwayAndRetriesAFailedAdLoad()
+    public void ResumingEndsADayThatRanOutWhileAwayAndRetriesTheAdLoad()
     {
         App.Start(() => App.Watched(DateTime.Now));
+        // The plugin is still initialising when the first load is due, so none is made.
+        GoogleMobileAd.IsInited = false;
         Scene.Wait(2.5f);
+        GoogleMobileAd.IsInited = true;
         Assert.False(App.Shown("chooseBut"));
         Engine.Pause(true);
         App.Watched(DateTime.Now.AddHours(-25));
@@ -63,6 +66,9 @@ public class RuleTests
         Assert.False(App.Shown("calibrationBut"));
         Scene.Click("today");
         Assert.Single(App.Get<Animation>("loadingAlert").played);
+        Scene.Wait(2.5f);
+        App.Open("today");
+        Assert.True(App.Shown("adCanvas"));
     }
 
     [Fact]
