@@ -270,7 +270,7 @@ public class CamerasControler : MonoBehaviour {
 		if(Application.platform == RuntimePlatform.IPhonePlayer || isAndroid){
 			Application.OpenURL("market://details?id=com.example.level");
 		}else{
-			Application.OpenURL("https://apps.example/app/level");
+			Application.OpenURL(appStoreLink);
 		}
 	}
 
